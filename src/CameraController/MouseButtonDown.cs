@@ -1,0 +1,9 @@
+namespace CameraController
+{
+    internal enum MouseButtonDown
+    {
+        MBD_LEFT, 
+        MBD_RIGHT, 
+        MBD_MIDDLE
+    }
+}
