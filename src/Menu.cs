@@ -21,7 +21,7 @@ public class Menu : MonoBehaviour
             PlayerPrefs.SetInt("lvl_1", 1);
         }
         PlayerPrefs.Save();
-        this.sound_flag = Muzon.muzon_flag;
+        Muzon.muzon_flag = this.sound_flag;
         this.Menu_game.SetActive(false);
         this.Play_game.SetActive(false);
         this.Options.SetActive(false);
