@@ -113,6 +113,7 @@ public class Menu : MonoBehaviour
                     this.Menu_game.SetActive(false);
                     this.Play_game.SetActive(true);
                     this.plitka_num = 1;
+                    this.timer_plitka = 0.75f;
                     this.flag_open_play_game = true;
                 }
                 if (((Object) raycastHit.collider.gameObject).name == "Exit")

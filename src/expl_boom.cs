@@ -31,19 +31,19 @@ public class expl_boom : MonoBehaviour
         {
             if (this.position_z != this.poz_z_way && this.position_z > this.poz_z_way)
             {
-                this.poz_z_way += 1f;
+                this.poz_z_way = Mathf.Min(this.poz_z_way + 1f, this.position_z);
             }
             if (this.position_z != this.poz_z_way && this.position_z < this.poz_z_way)
             {
-                this.poz_z_way -= 1f;
+                this.poz_z_way = Mathf.Max(this.poz_z_way - 1f, this.position_z);
             }
             if (this.position_x != this.poz_x_way && this.position_x > this.poz_x_way)
             {
-                this.poz_x_way += 1f;
+                this.poz_x_way = Mathf.Min(this.poz_x_way + 1f, this.position_x);
             }
             if (this.position_x != this.poz_x_way && this.position_x < this.poz_x_way)
             {
-                this.poz_x_way -= 1f;
+                this.poz_x_way = Mathf.Max(this.poz_x_way - 1f, this.position_x);
             }
             Object.Instantiate(this.boom_fire, new Vector3(this.poz_x_way, base.transform.position.y, this.poz_z_way), base.transform.rotation);
         }
