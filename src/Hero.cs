@@ -11,7 +11,7 @@ public class Hero : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        if (((Object) other.gameObject).name == "Monster" || ((Object) other.gameObject).name == "expl_boom(Clone)")
+        if (other.gameObject.name == "Monster" || other.gameObject.name == "expl_boom(Clone)")
         {
             if (!this.babl && !Hero.death) {
                 this.death_baba_waw.Play();

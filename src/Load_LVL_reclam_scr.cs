@@ -13,7 +13,7 @@ public class Load_LVL_reclam_scr : MonoBehaviour
         if (Input.GetMouseButtonDown(0)) {
             RaycastHit raycastHit;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null && ((Object) raycastHit.collider.gameObject).name == "Play") {
+            if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null && raycastHit.collider.gameObject.name == "Play") {
                 AdmobAd.Instance().DestroyBannerAd();
                 Application.LoadLevel(Load_LVL_reclam_scr.Load_lvl);
             }

@@ -60,35 +60,35 @@ public class Menu : MonoBehaviour
                     this.plitka_OPEN_game[this.plitka_num - 1].SetActive(true);
                     if (PlayerPrefs.GetInt(text) > 1)
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zat").GetComponent<SpriteRenderer>()).enabled = true;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zat").GetComponent<SpriteRenderer>().enabled = true;
                     }
                     else
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zat").GetComponent<SpriteRenderer>()).enabled = false;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zat").GetComponent<SpriteRenderer>().enabled = false;
                     }
                     if (PlayerPrefs.GetInt(text) > 1)
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_1").GetComponent<SpriteRenderer>()).enabled = true;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_1").GetComponent<SpriteRenderer>().enabled = true;
                     }
                     else
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_1").GetComponent<SpriteRenderer>()).enabled = false;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_1").GetComponent<SpriteRenderer>().enabled = false;
                     }
                     if (PlayerPrefs.GetInt(text) > 2)
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_2").GetComponent<SpriteRenderer>()).enabled = true;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_2").GetComponent<SpriteRenderer>().enabled = true;
                     }
                     else
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_2").GetComponent<SpriteRenderer>()).enabled = false;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_2").GetComponent<SpriteRenderer>().enabled = false;
                     }
                     if (PlayerPrefs.GetInt(text) > 3)
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_3").GetComponent<SpriteRenderer>()).enabled = true;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_3").GetComponent<SpriteRenderer>().enabled = true;
                     }
                     else
                     {
-                        ((Renderer)GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_3").GetComponent<SpriteRenderer>()).enabled = false;
+                        GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_3").GetComponent<SpriteRenderer>().enabled = false;
                     }
                 }
                 else
@@ -108,7 +108,7 @@ public class Menu : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
             {
-                if (((Object) raycastHit.collider.gameObject).name == "Play")
+                if (raycastHit.collider.gameObject.name == "Play")
                 {
                     this.Menu_game.SetActive(false);
                     this.Play_game.SetActive(true);
@@ -116,15 +116,15 @@ public class Menu : MonoBehaviour
                     this.timer_plitka = 0.75f;
                     this.flag_open_play_game = true;
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Exit")
+                if (raycastHit.collider.gameObject.name == "Exit")
                 {
                     Application.Quit();
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Rate_me")
+                if (raycastHit.collider.gameObject.name == "Rate_me")
                 {
                     Application.OpenURL("market://details?id=com.example.mazegame");
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Options")
+                if (raycastHit.collider.gameObject.name == "Options")
                 {
                     this.Menu_game.SetActive(false);
                     this.Options.SetActive(true);
@@ -151,11 +151,11 @@ public class Menu : MonoBehaviour
                         this.Off_sound.SetActive(true);
                     }
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Achiv")
+                if (raycastHit.collider.gameObject.name == "Achiv")
                 {
                     Application.ExternalCall("window.open", new object[] {"https://play.google.com/store/apps/details?id=com.example.mazegame"});
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Back_to_menu")
+                if (raycastHit.collider.gameObject.name == "Back_to_menu")
                 {
                     for (int j = 0; j < 21; j++)
                     {
@@ -168,18 +168,18 @@ public class Menu : MonoBehaviour
                     this.Achivs.SetActive(false);
                     this.flag_open_play_game = false;
                 }
-                if (((Object) raycastHit.collider.gameObject).name.Contains("Block_Game_"))
+                if (raycastHit.collider.gameObject.name.Contains("Block_Game_"))
                 {
                     for (int k = 0; k < 21; k++)
                     {
-                        if (((Object) raycastHit.collider.gameObject).name == "Block_Game_" + (k + 1))
+                        if (raycastHit.collider.gameObject.name == "Block_Game_" + (k + 1))
                         {
                             Load_LVL_reclam_scr.Load_lvl = "lvl_" + (k + 1);
                             Application.LoadLevel("load_lvl_reclam");
                         }
                     }
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Up_lvl_q")
+                if (raycastHit.collider.gameObject.name == "Up_lvl_q")
                 {
                     QualitySettings.IncreaseLevel();
                     this.qualityLevel = QualitySettings.GetQualityLevel();
@@ -195,7 +195,7 @@ public class Menu : MonoBehaviour
                         }
                     }
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Down_lvl_q")
+                if (raycastHit.collider.gameObject.name == "Down_lvl_q")
                 {
                     QualitySettings.DecreaseLevel();
                     this.qualityLevel = QualitySettings.GetQualityLevel();
@@ -211,7 +211,7 @@ public class Menu : MonoBehaviour
                         }
                     }
                 }
-                if (((Object) raycastHit.collider.gameObject).name == "Sound_on" || ((Object) raycastHit.collider.gameObject).name == "Sound_off")
+                if (raycastHit.collider.gameObject.name == "Sound_on" || raycastHit.collider.gameObject.name == "Sound_off")
                 {
                     this.sound_flag = !this.sound_flag;
                     Muzon.muzon_flag = this.sound_flag;

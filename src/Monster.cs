@@ -8,7 +8,7 @@ public class Monster : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        if (((Object) other.gameObject).name == "expl_boom(Clone)")
+        if (other.gameObject.name == "expl_boom(Clone)")
         {
             this.death = true;
             Object.Destroy(base.gameObject, 2f);
@@ -17,7 +17,7 @@ public class Monster : MonoBehaviour
     }
     private void OnTriggerExit(Collider other)
     {
-        if (((Object) other.gameObject).name == "expl_boom(Clone)")
+        if (other.gameObject.name == "expl_boom(Clone)")
         {
             this.death = true;
             Object.Destroy(base.gameObject, 2f);
@@ -26,7 +26,7 @@ public class Monster : MonoBehaviour
     }
     private void OnTriggerStay(Collider other)
     {
-        if (((Object) other.gameObject).name == "expl_boom(Clone)")
+        if (other.gameObject.name == "expl_boom(Clone)")
         {
             this.death = true;
             Object.Destroy(base.gameObject, 2f);
