@@ -147,20 +147,20 @@ public class Hero : MonoBehaviour
                         this.way_bck = false;
                         this.way_lft = false;
                         this.way_rght = false;
-                        Vector3 vector = base.transform.TransformDirection(Vector3.forward);
-                        Vector3 vector2 = base.transform.TransformDirection(Vector3.back);
-                        Vector3 vector3 = base.transform.TransformDirection(Vector3.left);
-                        Vector3 vector4 = base.transform.TransformDirection(Vector3.right);
-                        if (Physics.Raycast(base.transform.position, vector, 1f)) {
+                        Vector3 fwd = base.transform.TransformDirection(Vector3.forward);
+                        Vector3 bck = base.transform.TransformDirection(Vector3.back);
+                        Vector3 lft = base.transform.TransformDirection(Vector3.left);
+                        Vector3 rght = base.transform.TransformDirection(Vector3.right);
+                        if (Physics.Raycast(base.transform.position, fwd, 1f)) {
                             this.way_fwd = true;
                         }
-                        if (Physics.Raycast(base.transform.position, vector2, 1f)) {
+                        if (Physics.Raycast(base.transform.position, bck, 1f)) {
                             this.way_bck = true;
                         }
-                        if (Physics.Raycast(base.transform.position, vector3, 1f)) {
+                        if (Physics.Raycast(base.transform.position, lft, 1f)) {
                             this.way_lft = true;
                         }
-                        if (Physics.Raycast(base.transform.position, vector4, 1f)) {
+                        if (Physics.Raycast(base.transform.position, rght, 1f)) {
                             this.way_rght = true;
                         }
                         this.anim.SetBool("idle", false);

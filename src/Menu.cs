@@ -53,12 +53,12 @@ public class Menu : MonoBehaviour
             this.timer_plitka -= Time.deltaTime;
             if (this.timer_plitka < 0f)
             {
-                string text = "lvl_" + this.plitka_num;
-                Debug.Log(text + " - " + PlayerPrefs.GetInt(text));
-                if (PlayerPrefs.GetInt(text) > 0)
+                string lvl_name = "lvl_" + this.plitka_num;
+                Debug.Log(lvl_name + " - " + PlayerPrefs.GetInt(lvl_name));
+                if (PlayerPrefs.GetInt(lvl_name) > 0)
                 {
                     this.plitka_OPEN_game[this.plitka_num - 1].SetActive(true);
-                    if (PlayerPrefs.GetInt(text) > 1)
+                    if (PlayerPrefs.GetInt(lvl_name) > 1)
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zat").GetComponent<SpriteRenderer>().enabled = true;
                     }
@@ -66,7 +66,7 @@ public class Menu : MonoBehaviour
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zat").GetComponent<SpriteRenderer>().enabled = false;
                     }
-                    if (PlayerPrefs.GetInt(text) > 1)
+                    if (PlayerPrefs.GetInt(lvl_name) > 1)
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_1").GetComponent<SpriteRenderer>().enabled = true;
                     }
@@ -74,7 +74,7 @@ public class Menu : MonoBehaviour
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_1").GetComponent<SpriteRenderer>().enabled = false;
                     }
-                    if (PlayerPrefs.GetInt(text) > 2)
+                    if (PlayerPrefs.GetInt(lvl_name) > 2)
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_2").GetComponent<SpriteRenderer>().enabled = true;
                     }
@@ -82,7 +82,7 @@ public class Menu : MonoBehaviour
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_2").GetComponent<SpriteRenderer>().enabled = false;
                     }
-                    if (PlayerPrefs.GetInt(text) > 3)
+                    if (PlayerPrefs.GetInt(lvl_name) > 3)
                     {
                         GameObject.Find(this.plitka_OPEN_game[this.plitka_num - 1].name + "Zvezds/zv_3").GetComponent<SpriteRenderer>().enabled = true;
                     }
